@@ -1,0 +1,17 @@
+using UnityEngine;
+using System.Collections;
+
+public class BloodSplatterTimer : MonoBehaviour
+{
+    public float timeToWait;
+
+    void Start()
+    {
+        StartCoroutine(DoomTimer());
+    }
+
+    IEnumerator DoomTimer()
+    {
+        yield return new WaitForSeconds(timeToWait);
+    }
+}

@@ -1,0 +1,40 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class LeaderBoards : MonoBehaviour
+{
+    private int[] playerScores = new int[2];
+    private int highScore = 100;
+    public Text[] playerScoreDesplay;
+
+    // Use this for initialization
+    void Start ()
+    {
+        playerScores[0] = PlayerPrefs.GetInt("PlayerOneScore");
+        playerScores[1] = PlayerPrefs.GetInt("PlayerTwoScore");
+        highScore = PlayerPrefs.GetInt("HighScore");
+        leaderBoard();
+    }
+	
+	// Update is called once per frame
+	void Update ()
+    {
+        playerScoreDesplay[0].text = string.Empty + highScore;
+        playerScoreDesplay[1].text = string.Empty + playerScores[0];
+        playerScoreDesplay[2].text = string.Empty + playerScores[1];
+    }
+
+
+    void leaderBoard()
+    {
+        if (playerScores[0] > highScore)
+        {
+            highScore = playerScores[0];
+        }
+        if (playerScores[1] > highScore)
+        {
+            highScore = playerScores[1];
+        }
+        PlayerPrefs.SetInt("HighScore", highScore);
+    }
+}
