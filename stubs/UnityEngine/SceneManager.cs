@@ -1,0 +1,136 @@
+// Stand-in for Unity's engine: scene loading, and the frame that the host plays, in Unity's order.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace UnityEngine.SceneManagement;
+
+public static class SceneManager
+{
+    public static readonly List<GameObject> objects = new List<GameObject>();
+    internal static readonly List<GameObject> doomed = new List<GameObject>();
+    static readonly List<Routine> routines = new List<Routine>();
+    static readonly Dictionary<string, Action> builders = new Dictionary<string, Action>();
+    static HashSet<(Component, Component)> touching = new HashSet<(Component, Component)>();
+    static string next;
+
+    // The host's part: the builder makes the scene of that name.
+    public static void Register(string name, Action builder)
+    {
+        builders[name] = builder;
+    }
+
+    public static void LoadScene(string name)
+    {
+        next = name;
+    }
+
+    // The host's part: plays one frame of that many seconds.
+    public static void PlayFrame(float seconds)
+    {
+        Input.NextFrame();
+        Time.deltaTime = seconds * Time.timeScale;
+        Time.time += Time.deltaTime;
+        Time.frameCount++;
+        List<MonoBehaviour> scripts = objects.SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList();
+        List<MonoBehaviour> fresh = scripts.FindAll(s => !s.started);
+        fresh.ForEach(s => s.Send("Awake"));
+        fresh.ForEach(s =>
+        {
+            s.started = true;
+            s.Send("Start");
+        });
+        Physics();
+        foreach (MonoBehaviour script in scripts.Where(s => s.gameObject.activeSelf))
+        {
+            script.Send("Update");
+        }
+        foreach (Routine routine in routines.Where(r => Time.frameCount > r.frame && Time.time >= r.until).ToList())
+        {
+            Resume(routine);
+        }
+        foreach (GameObject gone in doomed)
+        {
+            objects.Remove(gone);
+            routines.RemoveAll(r => r.owner.gameObject == gone);
+        }
+        doomed.Clear();
+        if (next != null)
+        {
+            string name = next;
+            next = null;
+            objects.Clear();
+            routines.Clear();
+            Console.WriteLine("Scene " + name + " loads");
+            builders[name]();
+        }
+    }
+
+    static void Physics()
+    {
+        foreach (Rigidbody2D body in Active<Rigidbody2D>())
+        {
+            body.velocity.y -= 9.81f * body.gravityScale * Time.deltaTime;
+            body.transform.position += new Vector3(body.velocity.x, body.velocity.y, 0) * Time.deltaTime;
+        }
+        HashSet<(Component, Component)> now = new HashSet<(Component, Component)>();
+        Triggers(Active<Collider>().Select(c => (c as Component, c.size)), "OnTriggerEnter", now);
+        Triggers(Active<Collider2D>().Select(c => (c as Component, new Vector3(c.size.x, c.size.y, float.PositiveInfinity))), "OnTriggerEnter2D", now);
+        touching = now;
+    }
+
+    static List<T> Active<T>() where T : Component
+    {
+        return objects.Where(o => o.activeSelf).SelectMany(o => o.components.OfType<T>()).ToList();
+    }
+
+    // Boxes that overlap get the enter message in the first frame, the stay message after it.
+    static void Triggers(IEnumerable<(Component part, Vector3 size)> boxes, string enter, HashSet<(Component, Component)> now)
+    {
+        foreach (var a in boxes)
+        {
+            foreach (var b in boxes)
+            {
+                Vector3 gap = a.part.transform.position - b.part.transform.position, reach = (a.size + b.size) * 0.5f;
+                if (a.part == b.part || Math.Abs(gap.x) >= reach.x || Math.Abs(gap.y) >= reach.y || Math.Abs(gap.z) >= reach.z)
+                {
+                    continue;
+                }
+                string message = touching.Contains((a.part, b.part)) ? enter.Replace("Enter", "Stay") : enter;
+                now.Add((a.part, b.part));
+                foreach (MonoBehaviour script in a.part.gameObject.components.OfType<MonoBehaviour>().ToList())
+                {
+                    script.Send(message, b.part);
+                }
+            }
+        }
+    }
+
+    internal static void StartCoroutine(MonoBehaviour owner, IEnumerator steps)
+    {
+        Routine routine = new Routine { owner = owner, steps = steps };
+        routines.Add(routine);
+        Resume(routine);
+    }
+
+    // Runs the coroutine to its next yield: a WaitForSeconds counts scaled time, any other yield waits a frame.
+    static void Resume(Routine routine)
+    {
+        if (!routine.steps.MoveNext())
+        {
+            routines.Remove(routine);
+            return;
+        }
+        routine.frame = Time.frameCount;
+        routine.until = Time.time + ((routine.steps.Current as WaitForSeconds)?.seconds ?? 0f);
+    }
+
+    class Routine
+    {
+        public MonoBehaviour owner;
+        public IEnumerator steps;
+        public float until;
+        public int frame;
+    }
+}
