@@ -13,8 +13,7 @@ public class Object
 
     public static GameObject Instantiate(GameObject original, Vector3 position, Quaternion rotation)
     {
-        GameObject copy = new GameObject(original.name + "(Clone)");
-        copy.tag = original.tag;
+        GameObject copy = new(original.name + "(Clone)") { tag = original.tag };
         foreach (Component part in original.components.Skip(1))
         {
             copy.Add((Component)part.MemberwiseClone());
@@ -25,17 +24,14 @@ public class Object
     }
 
     // The object leaves the scene at the end of the frame.
-    public static void Destroy(GameObject target)
-    {
-        SceneManager.doomed.Add(target);
-    }
+    public static void Destroy(GameObject target) => SceneManager.doomed.Add(target);
 }
 
 public class GameObject : Object
 {
     public string tag = "Untagged";
     public Transform transform;
-    internal List<Component> components = new List<Component>();
+    internal List<Component> components = new();
 
     // A prefab (inScene false) does not run until Instantiate copies it.
     public GameObject(string name, bool inScene = true)
@@ -50,14 +46,11 @@ public class GameObject : Object
 
     public bool activeSelf { get; private set; } = true;
 
-    public void SetActive(bool value)
-    {
-        activeSelf = value;
-    }
+    public void SetActive(bool value) => activeSelf = value;
 
     public T AddComponent<T>() where T : Component, new()
     {
-        T part = new T();
+        T part = new();
         Add(part);
         return part;
     }
@@ -68,15 +61,9 @@ public class GameObject : Object
         components.Add(part);
     }
 
-    public T GetComponent<T>() where T : Component
-    {
-        return components.OfType<T>().FirstOrDefault();
-    }
+    public T GetComponent<T>() where T : Component => components.OfType<T>().FirstOrDefault();
 
-    public static GameObject FindGameObjectWithTag(string tag)
-    {
-        return SceneManager.objects.Find(o => o.activeSelf && o.tag == tag);
-    }
+    public static GameObject FindGameObjectWithTag(string tag) => SceneManager.objects.Find(o => o.activeSelf && o.tag == tag);
 }
 
 public class Component : Object
@@ -85,10 +72,7 @@ public class Component : Object
     public Transform transform => gameObject.transform;
     public string tag => gameObject.tag;
 
-    public T GetComponent<T>() where T : Component
-    {
-        return gameObject.GetComponent<T>();
-    }
+    public T GetComponent<T>() where T : Component => gameObject.GetComponent<T>();
 }
 
 public class Transform : Component
@@ -97,25 +81,16 @@ public class Transform : Component
     public Quaternion rotation = Quaternion.identity;
 
     // Moves along the object's own axes.
-    public void Translate(Vector3 translation)
-    {
-        position += rotation * translation;
-    }
+    public void Translate(Vector3 translation) => position += rotation * translation;
 
-    public void LookAt(Vector3 target)
-    {
-        rotation = Quaternion.LookRotation(target - position);
-    }
+    public void LookAt(Vector3 target) => rotation = Quaternion.LookRotation(target - position);
 }
 
 public class MonoBehaviour : Component
 {
     internal bool started;
 
-    public void StartCoroutine(IEnumerator routine)
-    {
-        SceneManager.StartCoroutine(this, routine);
-    }
+    public void StartCoroutine(IEnumerator routine) => SceneManager.StartCoroutine(this, routine);
 
     // Calls the script's method of that name, private or not, if it has one, as Unity's messages do.
     internal void Send(string message, params object[] args)

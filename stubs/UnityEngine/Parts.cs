@@ -7,12 +7,12 @@ namespace UnityEngine;
 // A box of this size around its object's position.
 public class Collider : Component
 {
-    public Vector3 size = new Vector3(1, 1, 1);
+    public Vector3 size = new(1, 1, 1);
 }
 
 public class Collider2D : Component
 {
-    public Vector2 size = new Vector2(1, 1);
+    public Vector2 size = new(1, 1);
 }
 
 // Not moved: the stand-in has no ground for it to stand on.
@@ -20,10 +20,7 @@ public class Rigidbody : Component
 {
     public Vector3 velocity;
 
-    public void AddForce(Vector3 force)
-    {
-        velocity += force * 0.02f;
-    }
+    public void AddForce(Vector3 force) => velocity += force * 0.02f;
 }
 
 // Moved by its velocity and gravity each frame.
@@ -47,7 +44,7 @@ public class AudioClip : Object
 public class AudioSource : Component
 {
     float level = 1f;
-    public List<AudioClip> played = new List<AudioClip>();
+    public List<AudioClip> played = new();
 
     public float volume
     {
@@ -64,16 +61,9 @@ public class AudioSource : Component
 
 public class Animator : Component
 {
-    Dictionary<string, int> values = new Dictionary<string, int>();
+    Dictionary<string, int> values = new();
 
-    public void SetInteger(string name, int value)
-    {
-        values[name] = value;
-    }
+    public void SetInteger(string name, int value) => values[name] = value;
 
-    public int GetInteger(string name)
-    {
-        values.TryGetValue(name, out int value);
-        return value;
-    }
+    public int GetInteger(string name) => values.GetValueOrDefault(name);
 }

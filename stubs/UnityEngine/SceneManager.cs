@@ -8,23 +8,17 @@ namespace UnityEngine.SceneManagement;
 
 public static class SceneManager
 {
-    public static readonly List<GameObject> objects = new List<GameObject>();
-    internal static readonly List<GameObject> doomed = new List<GameObject>();
-    static readonly List<Routine> routines = new List<Routine>();
-    static readonly Dictionary<string, Action> builders = new Dictionary<string, Action>();
-    static HashSet<(Component, Component)> touching = new HashSet<(Component, Component)>();
+    public static readonly List<GameObject> objects = new();
+    internal static readonly List<GameObject> doomed = new();
+    static readonly List<Routine> routines = new();
+    static readonly Dictionary<string, Action> builders = new();
+    static HashSet<(Component, Component)> touching = new();
     static string next;
 
     // The host's part: the builder makes the scene of that name.
-    public static void Register(string name, Action builder)
-    {
-        builders[name] = builder;
-    }
+    public static void Register(string name, Action builder) => builders[name] = builder;
 
-    public static void LoadScene(string name)
-    {
-        next = name;
-    }
+    public static void LoadScene(string name) => next = name;
 
     // The host's part: plays one frame of that many seconds.
     public static void PlayFrame(float seconds)
@@ -33,23 +27,24 @@ public static class SceneManager
         Time.deltaTime = seconds * Time.timeScale;
         Time.time += Time.deltaTime;
         Time.frameCount++;
-        List<MonoBehaviour> scripts = objects.SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList();
-        List<MonoBehaviour> fresh = scripts.FindAll(s => !s.started);
+        List<MonoBehaviour> scripts = Active<MonoBehaviour>(), fresh = scripts.FindAll(s => !s.started);
         fresh.ForEach(s => s.Send("Awake"));
         fresh.ForEach(s =>
         {
             s.started = true;
             s.Send("Start");
         });
-        Physics();
-        foreach (MonoBehaviour script in scripts.Where(s => s.gameObject.activeSelf))
+        foreach (Rigidbody2D body in Active<Rigidbody2D>())
         {
-            script.Send("Update");
+            body.velocity.y -= 9.81f * body.gravityScale * Time.deltaTime;
+            body.transform.position += new Vector3(body.velocity.x, body.velocity.y, 0) * Time.deltaTime;
         }
-        foreach (Routine routine in routines.Where(r => Time.frameCount > r.frame && Time.time >= r.until).ToList())
-        {
-            Resume(routine);
-        }
+        HashSet<(Component, Component)> now = new();
+        Triggers(Active<Collider>().Select(c => (c as Component, c.size)), "OnTriggerEnter", now);
+        Triggers(Active<Collider2D>().Select(c => (c as Component, new Vector3(c.size.x, c.size.y, float.PositiveInfinity))), "OnTriggerEnter2D", now);
+        touching = now;
+        scripts.ForEach(s => s.Send("Update"));
+        routines.FindAll(r => Time.frameCount > r.frame && Time.time >= r.until).ForEach(Resume);
         foreach (GameObject gone in doomed)
         {
             objects.Remove(gone);
@@ -58,32 +53,15 @@ public static class SceneManager
         doomed.Clear();
         if (next != null)
         {
-            string name = next;
-            next = null;
+            Console.WriteLine("Scene " + next + " loads");
             objects.Clear();
             routines.Clear();
-            Console.WriteLine("Scene " + name + " loads");
-            builders[name]();
+            builders[next]();
+            next = null;
         }
     }
 
-    static void Physics()
-    {
-        foreach (Rigidbody2D body in Active<Rigidbody2D>())
-        {
-            body.velocity.y -= 9.81f * body.gravityScale * Time.deltaTime;
-            body.transform.position += new Vector3(body.velocity.x, body.velocity.y, 0) * Time.deltaTime;
-        }
-        HashSet<(Component, Component)> now = new HashSet<(Component, Component)>();
-        Triggers(Active<Collider>().Select(c => (c as Component, c.size)), "OnTriggerEnter", now);
-        Triggers(Active<Collider2D>().Select(c => (c as Component, new Vector3(c.size.x, c.size.y, float.PositiveInfinity))), "OnTriggerEnter2D", now);
-        touching = now;
-    }
-
-    static List<T> Active<T>() where T : Component
-    {
-        return objects.Where(o => o.activeSelf).SelectMany(o => o.components.OfType<T>()).ToList();
-    }
+    static List<T> Active<T>() where T : Component => objects.Where(o => o.activeSelf).SelectMany(o => o.components.OfType<T>()).ToList();
 
     // Boxes that overlap get the enter message in the first frame, the stay message after it.
     static void Triggers(IEnumerable<(Component part, Vector3 size)> boxes, string enter, HashSet<(Component, Component)> now)
@@ -93,15 +71,11 @@ public static class SceneManager
             foreach (var b in boxes)
             {
                 Vector3 gap = a.part.transform.position - b.part.transform.position, reach = (a.size + b.size) * 0.5f;
-                if (a.part == b.part || Math.Abs(gap.x) >= reach.x || Math.Abs(gap.y) >= reach.y || Math.Abs(gap.z) >= reach.z)
+                if (a.part != b.part && Math.Abs(gap.x) < reach.x && Math.Abs(gap.y) < reach.y && Math.Abs(gap.z) < reach.z)
                 {
-                    continue;
-                }
-                string message = touching.Contains((a.part, b.part)) ? enter.Replace("Enter", "Stay") : enter;
-                now.Add((a.part, b.part));
-                foreach (MonoBehaviour script in a.part.gameObject.components.OfType<MonoBehaviour>().ToList())
-                {
-                    script.Send(message, b.part);
+                    string message = touching.Contains((a.part, b.part)) ? enter.Replace("Enter", "Stay") : enter;
+                    now.Add((a.part, b.part));
+                    a.part.gameObject.components.OfType<MonoBehaviour>().ToList().ForEach(s => s.Send(message, b.part));
                 }
             }
         }
@@ -109,7 +83,7 @@ public static class SceneManager
 
     internal static void StartCoroutine(MonoBehaviour owner, IEnumerator steps)
     {
-        Routine routine = new Routine { owner = owner, steps = steps };
+        Routine routine = new() { owner = owner, steps = steps };
         routines.Add(routine);
         Resume(routine);
     }
@@ -120,7 +94,6 @@ public static class SceneManager
         if (!routine.steps.MoveNext())
         {
             routines.Remove(routine);
-            return;
         }
         routine.frame = Time.frameCount;
         routine.until = Time.time + ((routine.steps.Current as WaitForSeconds)?.seconds ?? 0f);

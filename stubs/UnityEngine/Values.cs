@@ -9,7 +9,7 @@ namespace UnityEngine;
 public struct Vector3
 {
     public float x, y, z;
-    public static readonly Vector3 up = new Vector3(0, 1, 0), right = new Vector3(1, 0, 0), forward = new Vector3(0, 0, 1);
+    public static readonly Vector3 up = new(0, 1, 0), right = new(1, 0, 0), forward = new(0, 0, 1);
 
     public Vector3(float x, float y, float z)
     {
@@ -20,20 +20,15 @@ public struct Vector3
 
     public float magnitude => (float)Math.Sqrt(x * x + y * y + z * z);
 
-    public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
-    public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
-    public static Vector3 operator *(Vector3 a, float d) => new Vector3(a.x * d, a.y * d, a.z * d);
-
-    public static float Distance(Vector3 a, Vector3 b)
-    {
-        return (a - b).magnitude;
-    }
+    public static Vector3 operator +(Vector3 a, Vector3 b) => new(a.x + b.x, a.y + b.y, a.z + b.z);
+    public static Vector3 operator -(Vector3 a, Vector3 b) => new(a.x - b.x, a.y - b.y, a.z - b.z);
+    public static Vector3 operator *(Vector3 a, float d) => new(a.x * d, a.y * d, a.z * d);
+    public static float Distance(Vector3 a, Vector3 b) => (a - b).magnitude;
 
     public static Vector3 MoveTowards(Vector3 current, Vector3 target, float maxDistanceDelta)
     {
-        Vector3 way = target - current;
-        float distance = way.magnitude;
-        return distance <= maxDistanceDelta ? target : current + way * (maxDistanceDelta / distance);
+        float distance = Distance(target, current);
+        return distance <= maxDistanceDelta ? target : current + (target - current) * (maxDistanceDelta / distance);
     }
 
     public override string ToString() => $"({x:0.##}, {y:0.##}, {z:0.##})";
@@ -42,7 +37,7 @@ public struct Vector3
 public struct Vector2
 {
     public float x, y;
-    public static readonly Vector2 right = new Vector2(1, 0);
+    public static readonly Vector2 right = new(1, 0);
 
     public Vector2(float x, float y)
     {
@@ -50,13 +45,13 @@ public struct Vector2
         this.y = y;
     }
 
-    public static Vector2 operator *(Vector2 a, float d) => new Vector2(a.x * d, a.y * d);
+    public static Vector2 operator *(Vector2 a, float d) => new(a.x * d, a.y * d);
 }
 
 public struct Quaternion
 {
     public float x, y, z, w;
-    public static readonly Quaternion identity = new Quaternion(0, 0, 0, 1);
+    public static readonly Quaternion identity = new(0, 0, 0, 1);
 
     public Quaternion(float x, float y, float z, float w)
     {
@@ -70,28 +65,24 @@ public struct Quaternion
     internal static Quaternion LookRotation(Vector3 forward)
     {
         double yaw = Math.Atan2(forward.x, forward.z) / 2, pitch = -Math.Asin(forward.y / forward.magnitude) / 2;
-        return new Quaternion((float)(Math.Cos(yaw) * Math.Sin(pitch)), (float)(Math.Sin(yaw) * Math.Cos(pitch)),
+        return new((float)(Math.Cos(yaw) * Math.Sin(pitch)), (float)(Math.Sin(yaw) * Math.Cos(pitch)),
             (float)(-Math.Sin(yaw) * Math.Sin(pitch)), (float)(Math.Cos(yaw) * Math.Cos(pitch)));
     }
 
     public static Vector3 operator *(Quaternion q, Vector3 v)
     {
-        Vector3 u = new Vector3(q.x, q.y, q.z);
-        Vector3 t = Cross(u, v) * 2;
+        Vector3 u = new(q.x, q.y, q.z), t = Cross(u, v) * 2;
         return v + t * q.w + Cross(u, t);
     }
 
-    static Vector3 Cross(Vector3 a, Vector3 b) => new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x);
+    static Vector3 Cross(Vector3 a, Vector3 b) => new(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x);
 }
 
 public static class Random
 {
-    static readonly System.Random source = new System.Random();
+    static readonly System.Random source = new();
 
-    public static float Range(float min, float max)
-    {
-        return min + (float)source.NextDouble() * (max - min);
-    }
+    public static float Range(float min, float max) => min + (float)source.NextDouble() * (max - min);
 
     public static Vector3 insideUnitSphere
     {
@@ -100,7 +91,7 @@ public static class Random
             Vector3 point;
             do
             {
-                point = new Vector3(Range(-1, 1), Range(-1, 1), Range(-1, 1));
+                point = new(Range(-1, 1), Range(-1, 1), Range(-1, 1));
             }
             while (point.magnitude > 1);
             return point;
@@ -120,18 +111,15 @@ public enum KeyCode { Space, A, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, 
 
 public static class Input
 {
-    static HashSet<KeyCode> next = new HashSet<KeyCode>(), down = new HashSet<KeyCode>();
+    static HashSet<KeyCode> next = new(), down = new();
 
     // The host's part: the key is down in the next frame.
-    public static void Press(KeyCode key)
-    {
-        next.Add(key);
-    }
+    public static void Press(KeyCode key) => next.Add(key);
 
     internal static void NextFrame()
     {
         down = next;
-        next = new HashSet<KeyCode>();
+        next = new();
     }
 
     public static bool GetKey(KeyCode key) => down.Contains(key);
@@ -141,10 +129,7 @@ public static class Input
 
 public static class Debug
 {
-    public static void Log(object message)
-    {
-        Console.WriteLine(message);
-    }
+    public static void Log(object message) => Console.WriteLine(message);
 }
 
 // Kept in playerprefs.txt in the working folder, a key=value line each, so that they last from run to run.
@@ -152,16 +137,9 @@ public static class PlayerPrefs
 {
     const string file = "playerprefs.txt";
 
-    static Dictionary<string, int> Load()
-    {
-        return File.Exists(file) ? File.ReadAllLines(file).Select(l => l.Split('=')).ToDictionary(p => p[0], p => int.Parse(p[1])) : new Dictionary<string, int>();
-    }
+    static Dictionary<string, int> Load() => File.Exists(file) ? File.ReadAllLines(file).Select(l => l.Split('=')).ToDictionary(p => p[0], p => int.Parse(p[1])) : new();
 
-    public static int GetInt(string key)
-    {
-        Load().TryGetValue(key, out int value);
-        return value;
-    }
+    public static int GetInt(string key) => Load().GetValueOrDefault(key);
 
     public static void SetInt(string key, int value)
     {
