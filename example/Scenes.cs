@@ -22,36 +22,30 @@ public static class Scenes
         Make("Splash", 0, 0, 0).AddComponent<SplashScreenMaster>().levelToLoad = level;
     }
 
-    // Two tracks along x, at z 0 and 4; the players start on track one.
+    // Two tracks along x, at z 0 and 4; the players start on track one, train two is turned round.
     public static void Level2()
     {
         GameObject cam = Camera();
         cam.GetComponent<TrainAudio>().SquichSound = Clip("squish");
         cam.AddComponent<Screen_Shake>();
         Game_Master master = Make("GameMaster", 0, 0, -5, "GameMaster").AddComponent<Game_Master>();
-        master.lightsT = new GameObject[4];
-        for (int i = 0; i < 4; i++)
-        {
-            master.lightsT[i] = Make("Light" + (i + 1), i, 0, -2);
-        }
+        master.lightsT = new[] { Make("Light1", 0, 0, -2), Make("Light2", 1, 0, -2), Make("Light3", 2, 0, -2), Make("Light4", 3, 0, -2) };
         master.sound = cam;
         master.GlobalTrainTime = 3f;
         master.GTTimeMin = 3f;
         master.GTTimeMax = 4f;
         master.levelToLoad = "LeaderBoard";
         master.playerOneScore = new[] { Label("Score1"), Label("Score2") };
-        master.Track001 = Make("Track001", 0, 0, 0);
-        master.Track002 = Make("Track002", 0, 0, 4);
+        master.Track001 = Box(Make("Track001", 0, 0, 0), 40f);
+        master.Track002 = Box(Make("Track002", 0, 0, 4), 40f);
         master.trains = new GameObject[2];
-        GameObject splatter = new GameObject("BloodSplatter", false);
+        GameObject splatter = new("BloodSplatter", false);
         splatter.AddComponent<BloodSplatterTimer>().timeToWait = 3f;
         for (int i = 0; i < 2; i++)
         {
-            Box(i == 0 ? master.Track001 : master.Track002, 40f);
             Box(Make("Ground" + (i + 1), 0, 0, 4 * i, "Ground"), 40f);
-            GameObject body = Make(names[i], 2 * i, 0, 0, "Player");
+            GameObject body = Box(Make(names[i], 2 * i, 0, 0, "Player"), 1f);
             body.AddComponent<Rigidbody>();
-            body.AddComponent<Collider>();
             PlayerAnimations player = body.AddComponent<PlayerAnimations>();
             player.anim = body.AddComponent<Animator>();
             player.keyToJump = keys[i];
@@ -59,16 +53,13 @@ public static class Scenes
             player.bloodSpatter = splatter;
             player.railone = Make("RailOne" + (i + 1), 2 * i, 0, 0).transform;
             player.railTwo = Make("RailTwo" + (i + 1), 2 * i, 0, 4).transform;
-            GameObject train = Make("Train" + (i + 1), i == 0 ? 20 : -20, 0, 4 * i, "Train");
-            Box(train, 4f);
-            TrainAdvanced run = train.AddComponent<TrainAdvanced>();
-            run.railEnd = Make("RailEnd" + (i + 1), i == 0 ? -20 : 20, 0, 4 * i).transform;
-            run.gm = master.gameObject;
-            run.mainCamera = cam;
-            run.trainOnTrackOne = i == 0;
-            master.trains[i] = train;
+            TrainAdvanced train = Box(Make("Train" + (i + 1), 20 - 40 * i, 0, 4 * i, "Train"), 4f).AddComponent<TrainAdvanced>();
+            train.railEnd = Make("RailEnd" + (i + 1), 40 * i - 20, 0, 4 * i).transform;
+            train.gm = master.gameObject;
+            train.mainCamera = cam;
+            train.trainOnTrackOne = i == 0;
+            master.trains[i] = train.gameObject;
         }
-        // Train two is turned round, to run the other way.
         master.trains[1].transform.rotation = new Quaternion(0, 1, 0, 0);
     }
 
@@ -77,16 +68,14 @@ public static class Scenes
         Make("LeaderBoard", 0, 0, 0).AddComponent<LeaderBoards>().playerScoreDesplay = new[] { Label("HighScore"), Label("PlayerOneScore"), Label("PlayerTwoScore") };
     }
 
-    // One track along x; the train runs from x -15 to 15.
+    // One track along x, from -15 to 15.
     public static void Level3()
     {
-        GameObject cam = Camera();
-        GameObject train = Make("Train", 0, 0, 0, "Train");
+        GameObject cam = Camera(), train = Make("Train", 0, 0, 0, "Train");
         train.AddComponent<Collider2D>().size = new Vector2(4, 1);
         New_train_Script run = train.AddComponent<New_train_Script>();
         run.start = Make("Start", -15, 0, 0).transform;
         run.end = Make("End", 15, 0, 0).transform;
-        run.rangeLow = 0f;
         run.rangeHigh = 1f;
         run.speed = 10f;
         run.cam = cam;
@@ -116,24 +105,18 @@ public static class Scenes
 
     static GameObject Make(string name, float x, float y, float z, string tag = "Untagged")
     {
-        GameObject made = new GameObject(name);
-        made.tag = tag;
+        GameObject made = new(name) { tag = tag };
         made.transform.position = new Vector3(x, y, z);
         return made;
     }
 
-    static void Box(GameObject made, float length)
+    static GameObject Box(GameObject made, float length)
     {
         made.AddComponent<Collider>().size = new Vector3(length, 1, 1);
+        return made;
     }
 
-    static Text Label(string name)
-    {
-        return Make(name, 0, 0, 0).AddComponent<Text>();
-    }
+    static Text Label(string name) => Make(name, 0, 0, 0).AddComponent<Text>();
 
-    static AudioClip Clip(string name)
-    {
-        return new AudioClip { name = name };
-    }
+    static AudioClip Clip(string name) => new() { name = name };
 }
