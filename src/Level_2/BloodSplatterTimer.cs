@@ -13,5 +13,6 @@ public class BloodSplatterTimer : MonoBehaviour
     IEnumerator DoomTimer()
     {
         yield return new WaitForSeconds(timeToWait);
+        Destroy(gameObject);
     }
 }
