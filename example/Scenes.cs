@@ -40,7 +40,7 @@ public static class Scenes
         master.Track002 = Box(Make("Track002", 0, 0, 4), 40f);
         master.trains = new GameObject[2];
         GameObject splatter = new("BloodSplatter", false);
-        splatter.AddComponent<BloodSplatterTimer>().timeToWait = 3f;
+        splatter.AddComponent<BloodSplatterTimer>().timeToWait = 1.5f;
         for (int i = 0; i < 2; i++)
         {
             Box(Make("Ground" + (i + 1), 0, 0, 4 * i, "Ground"), 40f);
