@@ -23,7 +23,6 @@ public class Object
         return copy;
     }
 
-    // The object leaves the scene at the end of the frame.
     public static void Destroy(GameObject target) => SceneManager.doomed.Add(target);
 }
 
@@ -80,7 +79,6 @@ public class Transform : Component
     public Vector3 position;
     public Quaternion rotation = Quaternion.identity;
 
-    // Moves along the object's own axes.
     public void Translate(Vector3 translation) => position += rotation * translation;
 
     public void LookAt(Vector3 target) => rotation = Quaternion.LookRotation(target - position);

@@ -15,7 +15,6 @@ public class Collider2D : Component
     public Vector2 size = new(1, 1);
 }
 
-// Not moved: the stand-in has no ground for it to stand on.
 public class Rigidbody : Component
 {
     public Vector3 velocity;
@@ -23,7 +22,6 @@ public class Rigidbody : Component
     public void AddForce(Vector3 force) => velocity += force * 0.02f;
 }
 
-// Moved by its velocity and gravity each frame.
 public class Rigidbody2D : Component
 {
     public Vector2 velocity;
@@ -46,11 +44,7 @@ public class AudioSource : Component
     float level = 1f;
     public List<AudioClip> played = new();
 
-    public float volume
-    {
-        get { return level; }
-        set { level = Math.Clamp(value, 0f, 1f); }
-    }
+    public float volume { get => level; set => level = Math.Clamp(value, 0f, 1f); }
 
     public void PlayOneShot(AudioClip clip)
     {

@@ -26,7 +26,6 @@ public static class SceneManager
         Input.NextFrame();
         Time.deltaTime = seconds * Time.timeScale;
         Time.time += Time.deltaTime;
-        Time.frameCount++;
         List<MonoBehaviour> scripts = Active<MonoBehaviour>(), fresh = scripts.FindAll(s => !s.started);
         fresh.ForEach(s => s.Send("Awake"));
         fresh.ForEach(s =>
@@ -44,7 +43,7 @@ public static class SceneManager
         Triggers(Active<Collider2D>().Select(c => (c as Component, new Vector3(c.size.x, c.size.y, float.PositiveInfinity))), "OnTriggerEnter2D", now);
         touching = now;
         scripts.ForEach(s => s.Send("Update"));
-        routines.FindAll(r => Time.frameCount > r.frame && Time.time >= r.until).ForEach(Resume);
+        routines.FindAll(r => Time.time >= r.until).ForEach(Resume);
         foreach (GameObject gone in doomed)
         {
             objects.Remove(gone);
@@ -88,14 +87,13 @@ public static class SceneManager
         Resume(routine);
     }
 
-    // Runs the coroutine to its next yield: a WaitForSeconds counts scaled time, any other yield waits a frame.
+    // Runs the coroutine to its next yield; a WaitForSeconds counts scaled time.
     static void Resume(Routine routine)
     {
         if (!routine.steps.MoveNext())
         {
             routines.Remove(routine);
         }
-        routine.frame = Time.frameCount;
         routine.until = Time.time + ((routine.steps.Current as WaitForSeconds)?.seconds ?? 0f);
     }
 
@@ -104,6 +102,5 @@ public static class SceneManager
         public MonoBehaviour owner;
         public IEnumerator steps;
         public float until;
-        public int frame;
     }
 }

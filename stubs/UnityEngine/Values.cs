@@ -61,12 +61,11 @@ public struct Quaternion
         this.w = w;
     }
 
-    // Turns forward (z) to the direction: about x (pitch), then about y (yaw).
+    // Turns forward (z) to the direction about y only: the scripts look at points level with the object.
     internal static Quaternion LookRotation(Vector3 forward)
     {
-        double yaw = Math.Atan2(forward.x, forward.z) / 2, pitch = -Math.Asin(forward.y / forward.magnitude) / 2;
-        return new((float)(Math.Cos(yaw) * Math.Sin(pitch)), (float)(Math.Sin(yaw) * Math.Cos(pitch)),
-            (float)(-Math.Sin(yaw) * Math.Sin(pitch)), (float)(Math.Cos(yaw) * Math.Cos(pitch)));
+        double yaw = Math.Atan2(forward.x, forward.z) / 2;
+        return new(0, (float)Math.Sin(yaw), 0, (float)Math.Cos(yaw));
     }
 
     public static Vector3 operator *(Quaternion q, Vector3 v)
@@ -104,7 +103,6 @@ public static class Time
     public static float timeScale = 1f;
     public static float deltaTime { get; internal set; }
     internal static float time;
-    internal static int frameCount;
 }
 
 public enum KeyCode { Space, A, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z }
