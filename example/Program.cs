@@ -1,4 +1,4 @@
-// The start: plays the scenes on the engine's stand-in, frames of 0.02 s for 60 s, pressing each KEY@SECONDS typed.
+// The start: plays the scenes for 60 s, pressing each KEY@SECONDS typed.
 using System;
 using System.Globalization;
 using System.Linq;

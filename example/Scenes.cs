@@ -68,7 +68,6 @@ public static class Scenes
         Make("LeaderBoard", 0, 0, 0).AddComponent<LeaderBoards>().playerScoreDesplay = new[] { Label("HighScore"), Label("PlayerOneScore"), Label("PlayerTwoScore") };
     }
 
-    // One track along x, from -15 to 15.
     public static void Level3()
     {
         GameObject cam = Camera(), train = Make("Train", 0, 0, 0, "Train");
