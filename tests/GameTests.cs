@@ -39,7 +39,7 @@ public class GameTests
     static void Squish()
     {
         Load("Level2");
-        Master().GlobalTrainTime = 1f;
+        Master().GTTimeMin = Master().GTTimeMax = 1f;
         Find<TrainAdvanced>("Train1").speed = 40f;
         for (int frame = 0; frame < 200 && Splatters().Length == 0; frame++)
         {
@@ -70,8 +70,8 @@ public class GameTests
         one.speed = 20f;
         Play(0.02f);
         Assert.Equal("Active InActive True False True False", Signals());
-        Assert.Equal(2.5f, one.timeToGo, 3);
-        Play(2.4f);
+        Assert.Equal(1.5f, one.timeToGo, 3);
+        Play(1.4f);
         Assert.Equal(20f, one.transform.position.x);
         Play(0.2f);
         Assert.True(one.transform.position.x < 20f);
@@ -79,7 +79,7 @@ public class GameTests
         Play(2f);
         Assert.Equal((20f, 22f), (one.transform.position.x, one.speed));
         Assert.Equal("InActive Active False True False True", Signals());
-        Assert.Equal(1.5f, two.timeToGo, 3);
+        Assert.Equal(1f, two.timeToGo, 3);
     }
 
     [Fact]
@@ -168,13 +168,13 @@ public class GameTests
     public void TheTrainSoundClimbsToItsTimeAndHoots()
     {
         Load("Level2");
-        Master().GTTimeMin = Master().GTTimeMax = 2f;
+        Master().GTTimeMin = Master().GTTimeMax = 1f;
         AudioSource audio = Find<AudioSource>("Camera");
         Play(0.02f);
         Assert.Equal(0f, audio.volume);
-        Play(1f);
+        Play(0.5f);
         Assert.InRange(audio.volume, 0.4f, 0.6f);
-        Play(1.04f);
+        Play(0.5f);
         Assert.Equal((1f, 10), (audio.volume, audio.played.Count));
         Input.Press(KeyCode.T);
         Play(0.02f);
@@ -188,9 +188,9 @@ public class GameTests
         Screen_Shake shake = Find<Screen_Shake>("Camera");
         Play(0.02f);
         shake.shakeMe = true;
-        Play(0.04f);
+        Play(0.9f);
         Assert.InRange(Vector3.Distance(shake.transform.position, new Vector3(0, 10, -10)), 0.0001f, shake.power);
-        Play(1.1f);
+        Play(0.3f);
         Assert.Equal(new Vector3(0, 10, -10), shake.transform.position);
     }
 

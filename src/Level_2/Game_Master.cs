@@ -26,9 +26,9 @@ public class Game_Master : MonoBehaviour
     // Use this for initialization
     void Start ()
     {
+        GlobalTrainTime = Random.Range(GTTimeMin, GTTimeMax);
         TrainMoveOrder();
         SoundReset();
-        GlobalTrainTime = Random.Range(GTTimeMin, GTTimeMax);
         try
         {
             sound.GetComponent<TrainAudio>().NewSoundTimer(GlobalTrainTime);

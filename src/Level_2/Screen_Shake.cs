@@ -21,7 +21,7 @@ public class Screen_Shake : MonoBehaviour
         if (shakeTimer >= 0)
         {
             Vector3 jitter = Random.insideUnitSphere * shakeAmount;
-            transform.position += jitter;
+            transform.position = home + jitter;
             shakeTimer -= Time.deltaTime;
         }
         else
