@@ -8,7 +8,7 @@ public class PlayerAnimations : MonoBehaviour
     bool amFlying = false;
     public Animator anim;
     public int actions;
-    int ZomeToGoTo = 2;
+    int ZoneToGoTo = 2;
     public bool grounded = false;
     bool dead = false;
     public GameObject bloodSpatter;
@@ -21,7 +21,7 @@ public class PlayerAnimations : MonoBehaviour
     public float distFormLandZone = 0.2f;
     public string myName;
     float scoreTimer = 0f;
-    float speedToFLy = 6;
+    float speedToFly = 6;
     // Use this for initialization
     void Start ()
     {
@@ -50,30 +50,30 @@ public class PlayerAnimations : MonoBehaviour
         //Flight control
         if (amFlying == true)
         {
-            if (ZomeToGoTo == 1)
+            if (ZoneToGoTo == 1)
             {
                 var targetVector = new Vector3(railone.position.x, gameObject.transform.position.y, railone.position.z);
                 transform.LookAt(targetVector);
-                transform.Translate((Vector3.forward * speedToFLy) * Time.deltaTime);
+                transform.Translate((Vector3.forward * speedToFly) * Time.deltaTime);
                 float distMove = Vector3.Distance(gameObject.transform.position, targetVector);
 
                 if (distMove < distFormLandZone)
                 {
                     amFlying = false;
-                    ZomeToGoTo = 2;
+                    ZoneToGoTo = 2;
                 }
             }
-            else //ZomeToGoTo == 2
+            else //ZoneToGoTo == 2
             {
                 var targetVector = new Vector3(railTwo.position.x, gameObject.transform.position.y, railTwo.position.z);
                 transform.LookAt(targetVector);
-                transform.Translate((Vector3.forward * speedToFLy) * Time.deltaTime);
+                transform.Translate((Vector3.forward * speedToFly) * Time.deltaTime);
                 float distMove = Vector3.Distance(gameObject.transform.position, targetVector);
 
                 if (distMove < 0.5f)
                 {
                     amFlying = false;
-                    ZomeToGoTo = 1;
+                    ZoneToGoTo = 1;
                 }
             }
            

@@ -10,7 +10,7 @@ public class TrainAudio : MonoBehaviour
     public int incSetting = 20;
     float incTime;
     float    incTimeSet;
-    float incAmout;
+    float incAmount;
     bool toot = false;
     float vol = 0.2f;
     public AudioClip SquichSound;
@@ -18,7 +18,7 @@ public class TrainAudio : MonoBehaviour
     void Start ()
     {
         incTime = hitTime / incSetting;
-        incAmout = 1f / incSetting;
+        incAmount = 1f / incSetting;
         audioT = gameObject.GetComponent<AudioSource>();
 	}
 	
@@ -36,7 +36,7 @@ public class TrainAudio : MonoBehaviour
                 audioT.PlayOneShot(trainNoises[1]);
             }
             incTimeSet += incTime;
-            audioT.volume += incAmout;
+            audioT.volume += incAmount;
         }
 
 
@@ -64,6 +64,6 @@ public class TrainAudio : MonoBehaviour
         hitTime = newTrainToHitTime;
         audioT.volume = 0f;
         incTime = hitTime / incSetting;
-        incAmout = 1f / incSetting;
+        incAmount = 1f / incSetting;
     }
 }
