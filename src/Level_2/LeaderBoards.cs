@@ -19,9 +19,9 @@ public class LeaderBoards : MonoBehaviour
 	// Update is called once per frame
 	void Update ()
     {
-        playerScoreDesplay[0].text = string.Empty + highScore;
-        playerScoreDesplay[1].text = string.Empty + playerScores[0];
-        playerScoreDesplay[2].text = string.Empty + playerScores[1];
+        playerScoreDesplay[0].text = highScore.ToString();
+        playerScoreDesplay[1].text = playerScores[0].ToString();
+        playerScoreDesplay[2].text = playerScores[1].ToString();
     }
 
 
